@@ -145,11 +145,10 @@ public class GameLogic : MonoBehaviour {
 
 	//  Создаем еду на случайной позиции
 	public void spawnEat(GameObject gObject) {		
-		// Each axis picks from -width/2 to +height/2; with width 100 and height 60 that range is
-		// -50..30.
+		// x picks from -width/2 to +width/2, y from -height/2 to +height/2.
 		gObject.transform.localPosition = new Vector3(
-			Random.Range(-(float)(All_Variables.widthWorldField / 2), (float)(All_Variables.heightWorldField / 2)), 
-			Random.Range(-(float)(All_Variables.widthWorldField / 2), (float)(All_Variables.heightWorldField / 2)), 
+			Random.Range(-(float)(All_Variables.widthWorldField / 2), (float)(All_Variables.widthWorldField / 2)), 
+			Random.Range(-(float)(All_Variables.heightWorldField / 2), (float)(All_Variables.heightWorldField / 2)), 
 			0.1f);
 
 		gObject.GetComponent<SpriteRenderer>().sprite = sprEat[Random.Range(0, sprEat.Length)];
@@ -184,8 +183,8 @@ public class GameLogic : MonoBehaviour {
 		// Rerolls until the point is at least enemyDistanceSpawn from the player.
 		do {
 			posSpawn = new Vector3(
-				Random.Range(-(float)(All_Variables.widthWorldField / 2), (float)(All_Variables.heightWorldField / 2)), 
-				Random.Range(-(float)(All_Variables.widthWorldField / 2), (float)(All_Variables.heightWorldField / 2)), 
+				Random.Range(-(float)(All_Variables.widthWorldField / 2), (float)(All_Variables.widthWorldField / 2)), 
+				Random.Range(-(float)(All_Variables.heightWorldField / 2), (float)(All_Variables.heightWorldField / 2)), 
 				0f);		
 			// On the eleventh attempt the point is forced to (width, width); the loop still ends
 			// only when that point is far enough from the player.

@@ -26,6 +26,7 @@ public class MenuInterfaceController : MonoBehaviour {
 			if ((inptInputName.text[i] >= 1040 && inptInputName.text[i] <= 1071) ||
 				(inptInputName.text[i] >= 1072 && inptInputName.text[i] <= 1103)) {
 				GameLogic.LinkOnObj.txtPlayerNickNameField.text = (inptInputName.text.Remove(i, 1));
+				i--;	// на место i сдвинулся следующий символ
 			}
 		}
 		
