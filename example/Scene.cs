@@ -44,8 +44,7 @@ public class Scene {
 
 		// Main menu
 		GameObject mainMenu = gameLogic.objMainMenu = make("MainMenu", canvas);
-		menu = mainMenu.AddComponent<MenuInterfaceController>();
-		scripts.Add(menu);
+		menu = attach<MenuInterfaceController>(mainMenu);
 		menu.subMenuAgainGame = make("AgainGameDialog", mainMenu);
 		menu.sprSoundOn = new Sprite { name = "SoundOn" };
 		menu.sprSoundOff = new Sprite { name = "SoundOff" };
@@ -76,8 +75,7 @@ public class Scene {
 
 		// Game interface and end menu
 		GameObject gameInterface = gameLogic.objGameInterface = make("GameInterface", canvas);
-		GameInterfaceController interf = gameLogic.InterfController = gameInterface.AddComponent<GameInterfaceController>();
-		scripts.Add(interf);
+		GameInterfaceController interf = gameLogic.InterfController = attach<GameInterfaceController>(gameInterface);
 		interf.trsHPBarUnderPlayer = add<RectTransform>("PlayerHealthBar", gameInterface);
 		interf.btnTempSpeed = add<Button>("TempSpeedButton", gameInterface);
 		shop.txtGameExp = add<Text>("GameExp", gameInterface);
@@ -90,8 +88,7 @@ public class Scene {
 		gameLogic.objPoolEat = Enumerable.Range(1, 8).Select(i => add<SpriteRenderer>("Food" + i, gamePlay).gameObject).ToArray();
 		gameLogic.objPoolMonsterEat = Enumerable.Range(1, 4).Select(i => add<SpriteRenderer>("MonsterFood" + i, gamePlay).gameObject).ToArray();
 		gameLogic.objPoolEnemy = Enumerable.Range(1, 6).Select(i => bot("Bot" + i, gamePlay)).ToArray();
-		PlayerController player = gameLogic.plController = monster("Player", gamePlay).gameObject.AddComponent<PlayerController>();
-		scripts.Add(player);
+		PlayerController player = gameLogic.plController = attach<PlayerController>(monster("Player", gamePlay).gameObject);
 		player.rBody = player.gameObject.AddComponent<Rigidbody2D>();
 		player.objParticleBubbles = make("Bubbles", player.gameObject);
 		player.playerTransform = player.transform;
@@ -106,7 +103,12 @@ public class Scene {
 	}
 
 	private T add<T>(string name, GameObject parent) where T : Component, new() {
-		T component = make(name, parent).AddComponent<T>();
+		return attach<T>(make(name, parent));
+	}
+
+	// Scripts are kept to be woken, started and called by name.
+	private T attach<T>(GameObject obj) where T : Component, new() {
+		T component = obj.AddComponent<T>();
 		if (component is MonoBehaviour script) {
 			scripts.Add(script);
 		}
@@ -135,8 +137,7 @@ public class Scene {
 
 	private GameObject bot(string name, GameObject parent) {
 		GameObject obj = monster(name, parent).gameObject;
-		EnemyController enemy = obj.AddComponent<EnemyController>();
-		scripts.Add(enemy);
+		EnemyController enemy = attach<EnemyController>(obj);
 		enemy.trsHealthBar = add<RectTransform>(name + "HealthBar", obj);
 		enemy.txtBarName = add<Text>(name + "Name", obj);
 		return obj;
@@ -160,12 +161,13 @@ public class Scene {
 	/// field. Returns what went wrong, or null.
 	/// </summary>
 	public string run(string line) {
-		string[] words = line.Trim().Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+		string typed = line.Trim();
+		string[] words = typed.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) {
 			return null;
 		}
 		if (words[0] == "name") {
-			nameField.text = line.Trim().Length > 4 ? line.Trim().Substring(5) : "";
+			nameField.text = typed.Length > 4 ? typed.Substring(5) : "";
 			menu.inputChangeSymbol();	// On Value Changed
 			menu.inputSetName();		// On End Edit
 			return null;
@@ -237,14 +239,19 @@ public class Scene {
 			if (enemy != null) screen.Append(" \"" + enemy.txtBarName.text + "\" level " + enemy.botLevel
 				+ " health " + num(enemy.enemyHealth) + "/" + num(enemy.enemyMaxHealth) + " bar edge " + num(enemy.trsHealthBar.offsetMax.x));
 			if (player != null) screen.Append(" level " + player.plLevel + " health " + num(player.pHealth) + "/" + num(player.pMaxHealth));
-			if (parts != null) screen.Append(" skin " + string.Join("/", new[] { parts.sprDamageLeft, parts.sprDamageRight,
-				parts.sprBody, parts.sprSpeedLeft, parts.sprSpeedRight, parts.sprTail }.Select(p => nameOf(p.sprite))));
+			if (parts != null) screen.Append(" skin " + skinOf(parts));
 			if (bar != null) screen.Append(" bar edge " + num(bar.offsetMax.x));
 			if (source != null) screen.Append(" clip " + nameOf(source.clip) + (source.isPlaying ? " playing" : "") + (source.mute ? " muted" : ""));
 			if (button != null) screen.Append(button.interactable ? " ready" : " not ready");
 			screen.Append('\n');
 		}
 		return screen.ToString();
+	}
+
+	// The part sprites' names, claws to tail.
+	public static string skinOf(MenuMonsterController parts) {
+		return string.Join("/", new[] { parts.sprDamageLeft, parts.sprDamageRight,
+			parts.sprBody, parts.sprSpeedLeft, parts.sprSpeedRight, parts.sprTail }.Select(p => nameOf(p.sprite)));
 	}
 
 	private static bool shown(GameObject obj) {

@@ -12,10 +12,9 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		private readonly List<Component> components = new List<Component>();
-		private bool active = true;
 
 		public Transform transform { get; private set; }
-		public bool activeSelf { get { return active; } }
+		public bool activeSelf { get; private set; } = true;
 
 		public GameObject(string name) {
 			this.name = name;
@@ -23,7 +22,7 @@ namespace UnityEngine {
 		}
 
 		public void SetActive(bool value) {
-			active = value;
+			activeSelf = value;
 		}
 
 		public T GetComponent<T>() where T : Component {

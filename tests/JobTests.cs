@@ -36,9 +36,7 @@ public class JobTests {
 	}
 
 	private static string skin(Scene from, string name) {
-		MenuMonsterController parts = from.find(name).GetComponent<MenuMonsterController>();
-		return string.Join("/", new[] { parts.sprDamageLeft, parts.sprDamageRight, parts.sprBody,
-			parts.sprSpeedLeft, parts.sprSpeedRight, parts.sprTail }.Select(p => p.sprite.name));
+		return Scene.skinOf(from.find(name).GetComponent<MenuMonsterController>());
 	}
 
 	private EnemyController[] bots() {
