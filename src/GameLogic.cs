@@ -513,6 +513,9 @@ public class GameLogic : MonoBehaviour {
 		for (int i = 0; i < objPoolEat.Length; i++) {
 			spawnEat(objPoolEat[i]);
 		}
+        // The player goes back to the start first, so the bots spawn away from where it will stand.
+        plController.playerTransform.position = new Vector3(0, 0, 0);
+
         // создаем врагов
 		for (int i = 0; i < objPoolEnemy.Length; i++) {
 			// botCount is incremented after each spawn, so each bot sees how many were placed
@@ -536,8 +539,6 @@ public class GameLogic : MonoBehaviour {
 								  getPlayerImprove(IMPROVE_DAMAGE), 
 								  getPlayerImprove(IMPROVE_HEALTH), 
 								  getPlayerImprove(IMPROVE_SPEED));
-
-        plController.playerTransform.position = new Vector3(0, 0, 0);
 
 		// Устанавливаем поворот игрока зеред игрой в начальное значение(вверх)
 		plController.oldAngleRoatate = 90f;

@@ -81,6 +81,12 @@ public class JobTests {
 		Assert.Equal(0, Vector3.Distance(player.transform.position, new Vector3(0, 0, 0)));
 		Assert.Equal(90f, player.oldAngleRoatate);
 		Assert.True(player.objTmpSpeedAvailable.fillAmount == 1f && game.InterfController.btnTempSpeed.interactable);
+		// A new game after the player moved off: the bots keep away from (0,0), where it then stands.
+		for (int i = 0; i < 20; i++) {
+			player.playerTransform.position = new Vector3(40, 20, 0);
+			click("MenuInterfaceController.butStartGame");
+			Assert.All(bots(), b => Assert.True(Vector3.Distance(b.transform.position, player.transform.position) >= All_Variables.enemyDistanceSpawn));
+		}
 	}
 
 	[Fact]
