@@ -7,13 +7,13 @@ using Xunit;
 // The scripts share static LinkOnObj and the save, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/JOBS.md, then the rules the jobs rest on; each starts from an empty save
+// One test for each thing the game does, then the rules it rests on; each starts from an empty save
 // with the scene that example/ builds, and clicks through its commands.
-public class JobTests {
+public class GameTests {
 	private readonly Scene scene;
 	private readonly GameLogic game;
 
-	public JobTests() {
+	public GameTests() {
 		PlayerPrefs.DeleteAll();
 		scene = launch();
 		game = scene.gameLogic;
