@@ -455,9 +455,9 @@ public class GameLogic : MonoBehaviour {
 			return 2;
 		}
 
-		// Bots with botCount 3 or 4 get a fixed level of 25.
+		// Bots with botCount 3 or 4 get the maximum level.
 		if (botCount <= 4) {
-			return 25;
+			return All_Variables.maxLevel;
 		}
 
 		// Draws 0..60 inclusive; the bands below add up to 22, 38, 49, 54, 58 and 61, so 0..22
